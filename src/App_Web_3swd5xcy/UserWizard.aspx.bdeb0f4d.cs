@@ -1238,7 +1238,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             return false;
         }
         bool blnResult = true;
-        Master objMaster = new Master();
+        maxProcess.Master objMaster = new maxProcess.Master();
         string[,] arrPageSets = new string[,] { { "User", "ps_user" }, { "User", "ps_user_rol" } };
         PageInfoLoad objPageInfo = new PageInfoLoad();
         dsePageInfo = new DataSet();

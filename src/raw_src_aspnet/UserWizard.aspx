@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="app-frame.master" CodeFile="UserWizard.aspx.cs"
+<%@ Page Language="C#" MasterPageFile="app-frame.master"
     Inherits="UserWizard" Title="App Frame" %>
 
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentPlaceHolder3" runat="Server">

@@ -1,0 +1,52 @@
+# MaxBlox: build, database, start and tests (Mono, SQLite, mono-fastcgi-server4 behind nginx).
+PORT ?= 8080
+SITE := site
+BIN := $(SITE)/bin
+DB := $(SITE)/App_Data/maxblox.db
+REFS := -r:System.Web -r:System.Data -r:System.Configuration -r:System.Web.Extensions -r:System.Drawing -r:System.Xml
+APP_SRC := src/Display/Display.aspx.cs src/ASP/transdoc_aspx.cs src/ASP/global_asax.cs \
+	src/App_Web_3swd5xcy/UserWizard.aspx.bdeb0f4d.cs $(wildcard src/Framework/*.cs)
+
+.PHONY: all build db db-reset run stop test clean
+
+all: build
+
+build: $(BIN)/MaxBlox.dll $(BIN)/AjaxControlToolkit.dll $(SITE)/UserWizard.aspx
+
+build/transdoc.res: src/ASP/transdoc_aspx.resource.html tools/mkres.py
+	mkdir -p build
+	python3 tools/mkres.py $< $@ 16137 272
+
+$(BIN)/MaxBlox.dll: $(APP_SRC) build/transdoc.res
+	mkdir -p $(BIN)
+	mcs -nologo -target:library -nowarn:618,162,168,219,414,649 $(REFS) -win32res:build/transdoc.res -out:$@ $(APP_SRC)
+
+$(BIN)/AjaxControlToolkit.dll: $(wildcard stubs/AjaxControlToolkit/*.cs)
+	mkdir -p $(BIN)
+	mcs -nologo -target:library -r:System.Web -out:$@ $^
+
+$(SITE)/UserWizard.aspx: src/raw_src_aspnet/UserWizard.aspx
+	cp $< $@
+
+db: $(DB)
+
+$(DB): db/schema.sql db/seed.sql
+	mkdir -p $(dir $@)
+	rm -f $@
+	cat db/schema.sql db/seed.sql | sqlite3 $@
+
+db-reset:
+	rm -f $(DB)
+	$(MAKE) db
+
+run: build db
+	PORT=$(PORT) tools/site.sh start
+
+stop:
+	tools/site.sh stop
+
+test: build
+	python3 -m pytest -q tests
+
+clean:
+	rm -rf build $(BIN) $(SITE)/UserWizard.aspx

@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Makes the Win32 .res file that mcs embeds (-win32res:) as the pages' string resource (type 101).
+"""Makes the Win32 .res file that mcs embeds (-win32res:) as the pages' string resource (type and name 101).
 
 Usage: mkres.py SOURCE OUT.res LEN1 [LEN2 ...]
 SOURCE holds the parts of the resource separated by lines '<!--#part-->'; each part is padded with
@@ -25,4 +25,4 @@ def entry(type_id, name_id, payload):
 
 with open(out, "wb") as f:
     f.write(struct.pack("<II", 0, 32) + struct.pack("<HHHH", 0xFFFF, 0, 0xFFFF, 0) + struct.pack("<IHHII", 0, 0, 0, 0, 0))
-    f.write(entry(101, 1, data))
+    f.write(entry(101, 101, data))

@@ -13,7 +13,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class transdoc_aspx : global::Default2, System.Web.IHttpHandler {
+    public class transdoc_aspx : global::Default2, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

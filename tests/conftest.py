@@ -71,7 +71,10 @@ class Browser(requests.Session):
             data[name] = value
         if button:
             name = next((n for n in re.findall(r'name="([^"]*)"', page) if n == button or n.endswith("$" + button)), button)
-            data[name] = "x"
+            if re.search(r'<input type="image" name="%s"' % re.escape(name), page):
+                data[name + ".x"] = data[name + ".y"] = "1"
+            else:
+                data[name] = "x"
         if target:
             data["__EVENTTARGET"] = next((n for n in re.findall(r'name="([^"]*)"', page) if n.endswith("$" + target)), target)
         action = html.unescape(re.search(r'<form[^>]*action="([^"]*)"', page)[1])
@@ -104,3 +107,28 @@ def site():
     subprocess.run([os.path.join(ROOT, "tools", "site.sh"), "stop"], env=env)
     shutil.rmtree(run, ignore_errors=True)
     shutil.rmtree(data, ignore_errors=True)
+
+
+@pytest.fixture(scope="session")
+def orders(site):
+    """The tests' document type: orders with their lines, 10% tax and a grand total (tests/data/order.sql)."""
+    with open(os.path.join(ROOT, "tests", "data", "order.sql")) as f:
+        site.script(f.read())
+    return site
+
+
+ORDER_URL = "TransDoc.aspx?pgs_id=ps_order&mn=mn_orders"
+
+
+def text(response):
+    """The page's text without tags."""
+    return html.unescape(re.sub(r"<[^>]*>", " ", response.text))
+
+
+def save_order(browser, number, lines, button="btnSave"):
+    """Types an order with its lines [(item, amount), ...] on a new document and saves it."""
+    values = {"p_order_order_no": number, "p_order_customer": "Acme", "p_order_tax_pct": "10"}
+    for n, (item, amount) in enumerate(lines, 1):
+        values["p_order_line_item_%d" % n] = item
+        values["p_order_line_amount_%d" % n] = amount
+    return browser.submit(browser.get(ORDER_URL), values, button)

@@ -1360,8 +1360,8 @@ public class Default2 : System.Web.UI.Page
                     DataRow[] dr = dsePageInfo.Tables["Page Actions"].Select();
                     if (dr.Length > 0)
                     {
-                        object ctrl = Form.FindControl("td_action_div");
-                        object ctrlhead = Form.FindControl("td_action");
+                        object ctrl = Form.FindControl("ctl00$ContentPlaceHolder3$td_action_div");
+                        object ctrlhead = Form.FindControl("ctl00$ContentPlaceHolder3$td_action");
 
                         if (ctrlhead != null)
                         {

@@ -19,7 +19,7 @@ build/transdoc.res: src/ASP/transdoc_aspx.resource.html tools/mkres.py
 
 $(BIN)/MaxBlox.dll: $(APP_SRC) build/transdoc.res
 	mkdir -p $(BIN)
-	mcs -nologo -target:library -nowarn:618,162,168,219,414,649 $(REFS) -win32res:build/transdoc.res -out:$@ $(APP_SRC)
+	mcs -nologo -target:library -nowarn:618,162,168,169,219,253,414,649,109 $(REFS) -win32res:build/transdoc.res -out:$@ $(APP_SRC)
 
 $(BIN)/AjaxControlToolkit.dll: $(wildcard stubs/AjaxControlToolkit/*.cs)
 	mkdir -p $(BIN)

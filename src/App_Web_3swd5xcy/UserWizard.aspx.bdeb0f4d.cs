@@ -1481,7 +1481,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         if (droPage["page_desc"].ToString().Trim() == "") {
             return "";
         }
-        return getContent(HttpContext.Current.Server.MapPath("") + "\\scripts\\pagetooltipcontent.txt").Replace("<<content>>", CommonFunctions.SafeEncode(droPage["page_desc"].ToString()));
+        return getContent(System.IO.Path.Combine(HttpContext.Current.Server.MapPath(""), "scripts", "pagetooltipcontent.txt")).Replace("<<content>>", CommonFunctions.SafeEncode(droPage["page_desc"].ToString()));
     }
     
     private DataRow GetPageDataRow() {

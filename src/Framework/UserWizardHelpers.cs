@@ -83,6 +83,28 @@ public class PageCommonFunctions
         cell.Controls.Add(new LiteralControl("<span class=\"mbMask\">(" + HttpUtility.HtmlEncode(mask) + ")</span>"));
         cell.Controls.Add(validator);
         textBox.ToolTip = mask;
+        textBox.Attributes["data-mask"] = mask;
+    }
+
+    /// <summary>The server's check of the masks processInputMask set (kept in the text boxes' state): false, with the
+    /// mask shown beside each text box that does not match.</summary>
+    public static bool CheckInputMasks(Control parent)
+    {
+        bool valid = true;
+        Control[] controls = new Control[parent.Controls.Count];
+        parent.Controls.CopyTo(controls, 0);
+        foreach (Control c in controls)
+        {
+            TextBox txt = c as TextBox;
+            string mask = txt == null ? null : txt.Attributes["data-mask"];
+            if (mask != null && txt.Text != "" && !Regex.IsMatch(txt.Text, MaskToRegex(mask)))
+            {
+                txt.Parent.Controls.Add(new LiteralControl("<span class=\"mbErrorMessage\">Format: " + HttpUtility.HtmlEncode(mask) + "</span>"));
+                valid = false;
+            }
+            if (c.HasControls() && !CheckInputMasks(c)) { valid = false; }
+        }
+        return valid;
     }
 }
 

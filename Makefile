@@ -45,7 +45,11 @@ run: build db
 stop:
 	tools/site.sh stop
 
-test: build
+tests/browser/node_modules: tests/browser/package.json
+	cd tests/browser && npm install --no-audit --no-fund
+	touch $@
+
+test: build tests/browser/node_modules
 	python3 -m pytest -q tests
 
 clean:

@@ -28,12 +28,9 @@ $(BIN)/AjaxControlToolkit.dll: $(wildcard stubs/AjaxControlToolkit/*.cs)
 $(SITE)/UserWizard.aspx: src/raw_src_aspnet/UserWizard.aspx
 	cp $< $@
 
-db: $(DB)
-
-$(DB): db/schema.sql db/seed.sql
-	mkdir -p $(dir $@)
-	rm -f $@
-	cat db/schema.sql db/seed.sql | sqlite3 $@
+# The database is made from the schema and seed when it is missing; db-reset makes it anew.
+db:
+	test -f $(DB) || { mkdir -p $(dir $(DB)) && cat db/schema.sql db/seed.sql | sqlite3 $(DB); }
 
 db-reset:
 	rm -f $(DB)

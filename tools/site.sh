@@ -29,6 +29,8 @@ http {
         listen 127.0.0.1:$PORT;
         root $ROOT/site;
         location = / { return 302 /Default.aspx; }
+        # The pages name the images folder both Images/ and images/ (as on IIS, where paths ignore case).
+        location ~* ^/images/(.+)\$ { alias $ROOT/site/Images/\$1; }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
@@ -46,9 +48,13 @@ CONF
     echo "MaxBlox at http://127.0.0.1:$PORT/ (stop with: make stop)"
     ;;
 stop)
-    [ -f "$RUN_DIR/nginx.pid" ] && kill "$(cat "$RUN_DIR/nginx.pid")" 2>/dev/null || true
-    [ -f "$RUN_DIR/mono.pid" ] && kill "$(cat "$RUN_DIR/mono.pid")" 2>/dev/null || true
-    rm -f "$RUN_DIR/nginx.pid" "$RUN_DIR/mono.pid"
+    for name in nginx mono; do
+        [ -f "$RUN_DIR/$name.pid" ] || continue
+        pid=$(cat "$RUN_DIR/$name.pid")
+        kill "$pid" 2>/dev/null || true
+        for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+        rm -f "$RUN_DIR/$name.pid"
+    done
     ;;
 *)
     echo "usage: $0 start|stop" >&2

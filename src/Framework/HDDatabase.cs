@@ -23,6 +23,12 @@ public class HDDatabase
         objFactory = DbProviderFactories.GetFactory(ConfigurationManager.ConnectionStrings["maxblox"].ProviderName);
     }
 
+    /// <summary>The value as a quoted SQL string literal.</summary>
+    public static string Quote(string value)
+    {
+        return "'" + (value ?? "").Replace("'", "''") + "'";
+    }
+
     public DbConnection OpenConnection()
     {
         DbConnection con = objFactory.CreateConnection();

@@ -33,11 +33,6 @@ namespace maxProcess
             set { HttpContext.Current.Session["DeleteMessage"] = value; }
         }
 
-        private static string Quote(string value)
-        {
-            return "'" + (value ?? "").Replace("'", "''") + "'";
-        }
-
         /// <summary>The page row of an input table: the table is named after its page_id.</summary>
         private static DataRow FindPage(DataSet dsPageInfo, string pageId)
         {
@@ -169,22 +164,22 @@ namespace maxProcess
             {
                 DataRow drPage = dsPageInfo.Tables["Page"].Rows[0];
                 string table = drPage["page_table_name"].ToString();
-                if (hdd.GetColumnValue("select count(*) from " + table + " where af_row_id = " + Quote(pk)) == "0")
+                if (hdd.GetColumnValue("select count(*) from " + table + " where af_row_id = " + HDDatabase.Quote(pk)) == "0")
                 {
                     DeleteMessage = "The record no longer exists.";
                     return false;
                 }
                 DataTable dtDetails = hdd.GetDataTable("select o.object_table, (select a.attrib_id from sy_obj_att a where a.object_id = o.af_row_id "
                     + "and a.is_key = 1 order by a.attrib_seq limit 1) as fk from sy_obj_mas_detail d inner join sy_obj o on o.object_id = d.object_id "
-                    + "where d.master_obj = " + Quote(drPage["object_id"].ToString()));
+                    + "where d.master_obj = " + HDDatabase.Quote(drPage["object_id"].ToString()));
                 using (DbConnection con = hdd.OpenConnection())
                 using (DbTransaction trans = con.BeginTransaction())
                 {
                     foreach (DataRow dr in dtDetails.Rows)
                     {
-                        Execute(hdd, con, trans, "delete from " + dr["object_table"] + " where " + dr["fk"] + " = " + Quote(pk));
+                        Execute(hdd, con, trans, "delete from " + dr["object_table"] + " where " + dr["fk"] + " = " + HDDatabase.Quote(pk));
                     }
-                    Execute(hdd, con, trans, "delete from " + table + " where af_row_id = " + Quote(pk));
+                    Execute(hdd, con, trans, "delete from " + table + " where af_row_id = " + HDDatabase.Quote(pk));
                     trans.Commit();
                 }
                 return true;
@@ -213,7 +208,7 @@ namespace maxProcess
             DynamicDisplayI ddi = new DynamicDisplayI();
             DataRow drPage = dsPageInfo.Tables["Page"].Rows[0];
             string pageId = drPage["page_id"].ToString();
-            DataRow record = hdd.GetTableRow("select * from " + drPage["page_table_name"] + " where af_row_id = " + Quote(pk));
+            DataRow record = hdd.GetTableRow("select * from " + drPage["page_table_name"] + " where af_row_id = " + HDDatabase.Quote(pk));
             if (record == null)
             {
                 strErrMessage = "The record was not found.";

@@ -7,23 +7,18 @@ using System.Data;
 /// </summary>
 public class PageInfoLoad
 {
-    private static string Quote(string value)
-    {
-        return "'" + (value ?? "").Replace("'", "''") + "'";
-    }
-
     public DataSet GetPageSetPageCtrlInfo(string pagesetId)
     {
         HDDatabase hdd = new HDDatabase();
         DataSet ds = new DataSet();
         string pages = "select g.af_row_id from sy_pgs s inner join sy_pgs_mem m on m.pageset_id = s.af_row_id "
-            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + Quote(pagesetId);
+            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + HDDatabase.Quote(pagesetId);
 
         ds.Tables.Add(hdd.GetDataTable("select af_row_id, pageset_id, pageset_name, pageset_icon from sy_pgs where pageset_id = "
-            + Quote(pagesetId), "PageSet"));
+            + HDDatabase.Quote(pagesetId), "PageSet"));
         DataTable dtPage = hdd.GetDataTable("select g.af_row_id, g.page_id, g.page_name, g.page_table_name, g.object_id, g.page_desc, "
             + "'0' as page_view, 'false' as multiple_recs_page from sy_pgs s inner join sy_pgs_mem m on m.pageset_id = s.af_row_id "
-            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + Quote(pagesetId) + " order by m.page_seq", "Page");
+            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + HDDatabase.Quote(pagesetId) + " order by m.page_seq", "Page");
         ds.Tables.Add(dtPage);
         ds.Tables.Add(hdd.GetDataTable("select c.page_id, c.control_id, c.control_label, c.control_html, c.control_attrib_id, "
             + "c.control_seq, c.is_required, c.bind_id, c.input_mask_format, a.data_type from sy_pg_ctr c "

@@ -15,16 +15,11 @@ public class TransactionDocument
     /// <summary>Blank rows offered for new lines.</summary>
     public const int BlankRows = 2;
 
-    private static string Quote(string value)
-    {
-        return "'" + (value ?? "").Replace("'", "''") + "'";
-    }
-
     private DataRow GetDetail(string masterPageRowId)
     {
         HDDatabase hdd = new HDDatabase();
         return hdd.GetTableRow("select d.* from sy_obj_mas_detail d inner join sy_pg g on g.object_id = d.master_obj "
-            + "where g.af_row_id = " + Quote(masterPageRowId));
+            + "where g.af_row_id = " + HDDatabase.Quote(masterPageRowId));
     }
 
     /// <summary>The child page set of the master page's object, or "".</summary>
@@ -55,14 +50,14 @@ public class TransactionDocument
         DataRow drPage = dsChild.Tables["Page"].Rows[0];
         drPage["multiple_recs_page"] = "true";
         string pageId = drPage["page_id"].ToString();
-        DataRow[] controls = dsChild.Tables["PageCtrl"].Select("page_id = " + Quote(drPage["af_row_id"].ToString()));
+        DataRow[] controls = dsChild.Tables["PageCtrl"].Select("page_id = " + HDDatabase.Quote(drPage["af_row_id"].ToString()));
 
         DataTable dtLines = new DataTable();
         string pk = context.Request.QueryString["PK"];
         if (pk != null && dsChild.Tables["PageKeys"].Rows.Count > 0)
         {
             string fk = dsChild.Tables["PageKeys"].Rows[0]["attrib_id"].ToString();
-            dtLines = hdd.GetDataTable("select * from " + drPage["page_table_name"] + " where " + fk + " = " + Quote(pk)
+            dtLines = hdd.GetDataTable("select * from " + drPage["page_table_name"] + " where " + fk + " = " + HDDatabase.Quote(pk)
                 + " order by " + (sortBy != "" ? sortBy : "rowid"));
         }
         int rowCount = dtLines.Rows.Count + (readOnly ? 0 : BlankRows);

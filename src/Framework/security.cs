@@ -37,17 +37,12 @@ public class security
         get { return Array.IndexOf(BuiltInAccounts, UserRowId) >= 0; }
     }
 
-    private static string Quote(string value)
-    {
-        return "'" + (value ?? "").Replace("'", "''") + "'";
-    }
-
     /// <summary>The user's rights rows (sy_rol_acc) that match the condition.</summary>
     private DataTable GetRights(string condition)
     {
         HDDatabase hdd = new HDDatabase();
         return hdd.GetDataTable("select a.* from sy_rol_acc a inner join sy_usr_rol r on r.role_id = a.role_id where r.user_id = "
-            + Quote(UserRowId) + " and " + condition);
+            + HDDatabase.Quote(UserRowId) + " and " + condition);
     }
 
     private static bool AnyTrue(DataTable rights, string column)
@@ -62,7 +57,7 @@ public class security
     public bool checkObjectMenuAccess(string menuId)
     {
         if (IsBuiltIn) { return true; }
-        return AnyTrue(GetRights("a.menu_id = " + Quote(menuId)), "can_view");
+        return AnyTrue(GetRights("a.menu_id = " + HDDatabase.Quote(menuId)), "can_view");
     }
 
     /// <summary>The user may open the record when a role may view the page set and, with the custodian
@@ -70,18 +65,18 @@ public class security
     public bool checkRecordAccess(string pk, string pagesetId)
     {
         if (IsBuiltIn) { return true; }
-        if (!AnyTrue(GetRights("a.pageset_id = " + Quote(pagesetId)), "can_view")) { return false; }
+        if (!AnyTrue(GetRights("a.pageset_id = " + HDDatabase.Quote(pagesetId)), "can_view")) { return false; }
         HDDatabase hdd = new HDDatabase();
-        if (hdd.GetColumnValue("select custodian_filter from sy_usr where af_row_id = " + Quote(UserRowId)) != "own") { return true; }
+        if (hdd.GetColumnValue("select custodian_filter from sy_usr where af_row_id = " + HDDatabase.Quote(UserRowId)) != "own") { return true; }
         string table = hdd.GetColumnValue("select g.page_table_name from sy_pgs s inner join sy_pgs_mem m on m.pageset_id = s.af_row_id "
-            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + Quote(pagesetId) + " order by m.page_seq");
-        return table != "" && hdd.GetColumnValue("select owner_id from " + table + " where af_row_id = " + Quote(pk)) == UserRowId;
+            + "inner join sy_pg g on g.page_id = m.page_id where s.pageset_id = " + HDDatabase.Quote(pagesetId) + " order by m.page_seq");
+        return table != "" && hdd.GetColumnValue("select owner_id from " + table + " where af_row_id = " + HDDatabase.Quote(pk)) == UserRowId;
     }
 
     public void getPagesetRights(string pagesetId, ref bool edit, ref bool preEdit, ref bool delete)
     {
         if (IsBuiltIn) { edit = preEdit = delete = true; return; }
-        DataTable rights = GetRights("a.pageset_id = " + Quote(pagesetId));
+        DataTable rights = GetRights("a.pageset_id = " + HDDatabase.Quote(pagesetId));
         edit = AnyTrue(rights, "can_edit");
         preEdit = AnyTrue(rights, "can_preedit");
         delete = AnyTrue(rights, "can_delete");
@@ -91,15 +86,15 @@ public class security
     public bool getRightsForMRUObjects(string pagesetId, string right)
     {
         if (IsBuiltIn) { return true; }
-        DataTable rights = GetRights("a.pageset_id = " + Quote(pagesetId));
+        DataTable rights = GetRights("a.pageset_id = " + HDDatabase.Quote(pagesetId));
         return rights.Columns.Contains(right) && AnyTrue(rights, right);
     }
 
     public void logMenuClick(string menuId)
     {
         HDDatabase hdd = new HDDatabase();
-        hdd.ExecuteNonQuery("insert into sy_mnu_log (user_id, menu_id, clicked_at) values (" + Quote(UserRowId) + ", "
-            + Quote(menuId) + ", " + Quote(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")");
+        hdd.ExecuteNonQuery("insert into sy_mnu_log (user_id, menu_id, clicked_at) values (" + HDDatabase.Quote(UserRowId) + ", "
+            + HDDatabase.Quote(menuId) + ", " + HDDatabase.Quote(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")");
     }
 
     /// <summary>The application variables that ReplaceVariables substitutes.</summary>

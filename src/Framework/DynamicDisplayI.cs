@@ -70,7 +70,7 @@ public class DynamicDisplayI
         ownerLabel.Attributes["class"] = "ControlLabelFont";
         HtmlTableCell ownerCell = new HtmlTableCell();
         ownerCell.ColSpan = 3;
-        AddOwnerFields(ownerCell, pageId + "_owner_id", "txt_" + pageId + "_owner_id", readOnly);
+        AddOwnerFields(ownerCell, pageId + "_owner_id", "txt_" + pageId + "_owner_id");
         ownerRow.Cells.Add(ownerLabel);
         ownerRow.Cells.Add(ownerCell);
         table.Rows.Add(ownerRow);
@@ -90,7 +90,7 @@ public class DynamicDisplayI
     }
 
     /// <summary>The owner of the record: a hidden af_row_id and the owner's user id, the signed-in user by default.</summary>
-    public void AddOwnerFields(Control container, string hiddenId, string textId, bool readOnly)
+    public void AddOwnerFields(Control container, string hiddenId, string textId)
     {
         HttpContext context = HttpContext.Current;
         HiddenField hf = new HiddenField();

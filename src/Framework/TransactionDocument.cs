@@ -94,7 +94,7 @@ public class TransactionDocument
             HiddenField hfKey = new HiddenField();
             hfKey.ID = pageId + "_af_row_id_" + n;
             keys.Controls.Add(hfKey);
-            ddi.AddOwnerFields(keys, pageId + "_owner_id_" + n, "txt_" + pageId + "_owner_id_" + n, readOnly);
+            ddi.AddOwnerFields(keys, pageId + "_owner_id_" + n, "txt_" + pageId + "_owner_id_" + n);
             row.Cells.Add(keys);
             if (firstRequest && line != null)
             {

@@ -3,6 +3,7 @@ import re
 from conftest import text
 
 WIZARD = "UserWizard.aspx?pgs_id=ps_user&mn=mn_users"
+CHROME = "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36"
 NEW_USER = {"TB_first_name": "Jane", "TB_last_name": "Roe", "TB_password": "secret", "TB_email_id": "jane@example.org"}
 
 
@@ -40,6 +41,9 @@ def test_edit_fills_fields_and_updates_with_audit(site):
     browser = site.session()
     add_user(browser, "jedit", DD_title="a1f0000000000002")
     pk = user_row(site, "jedit")[0]
+    for url in (WIZARD, WIZARD + "&PK=" + pk):
+        styles = re.findall(r'style="([^"]*)">Please enter (?:First|Last) name<', browser.get(url, headers={"User-Agent": CHROME}).text)
+        assert len(styles) == 2 and all(re.findall(r"display:[^;]*", style) == ["display:none"] for style in styles)
     page = browser.get(WIZARD + "&PK=" + pk)
     fields = {k.split("$")[-1]: v for k, v in browser.fields(page.text).items()}
     assert fields["TB_user_id"] == "jedit" and fields["TB_first_name"] == "Jane" and fields["DD_title"] == "a1f0000000000002"

@@ -30,7 +30,7 @@
         string link = target + "?pgs_id=" + HttpUtility.UrlEncode(pagesetId) + "&mn=" + HttpUtility.UrlEncode(menuId);
         if (edit) { lnkAdd.NavigateUrl = link; lnkAdd.Visible = true; }
 
-        DataRow[] columns = dsPageInfo.Tables["PageCtrl"].Select("page_id = '" + drPage["af_row_id"] + "' and control_html <> 'PW'");
+        DataRow[] columns = dsPageInfo.Tables["PageCtrl"].Select("page_id = '" + drPage["af_row_id"] + "' and control_html <> 'PW'", "control_seq");
         string filter = new SecurityFilter().QueryForCustodianFilter();
         DataTable dtRows = hdd.GetDataTable("select * from " + drPage["page_table_name"] + " p_obj" + (filter != "" ? " where " + filter : ""));
         System.Text.StringBuilder sb = new System.Text.StringBuilder("<table id=\"tblGrid\" class=\"displaygrid\" border=\"1\" cellspacing=\"0\" cellpadding=\"3\"><tr><th></th>");

@@ -88,6 +88,7 @@ def test_cancel_returns_to_the_users_list(site):
     browser = site.session()
     page = browser.submit(browser.get(WIZARD), {}, "CancelButton")
     assert page.url.endswith("DisplayGrid.aspx?mn=mn_users&pgs_id=ps_user") and "jroe" in text(page)
+    assert re.findall(r"<th>([^<]*)</th>", page.text)[1:5] == ["User ID", "First name", "Mid initial", "Last name"]
 
 
 def test_owner_is_checked_and_picked_from_bind_92(site):

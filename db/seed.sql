@@ -1,5 +1,6 @@
 -- Seed rows the code names: built-in accounts, their roles and rights, settings, lists, the users page sets and menu.
--- Passwords are stored as security.encrypt(text): afadmin/afadmin (super administrator), admin/admin (administrator).
+-- Passwords are stored in the older unsalted form that security.verify still reads (the SHA-256 of the text, as hex):
+-- afadmin/afadmin (super administrator), admin/admin (administrator). Passwords set on the users page are salted (security.encrypt).
 INSERT INTO sy_usr (af_row_id, user_id, password, first_name, last_name, email_id, country, locale, time_zone, currency_id,
   theme, title, custodian_filter, active, owner_id, created_by, created_at) VALUES
  ('e51e0327224a2eb9', 'afadmin', '7b6c11fc39f779ebff555a8aeaad1e54335b462707a452ac3f80ce5b4b8f3d92', 'AF', 'Admin',

@@ -13,9 +13,9 @@
     protected void btnSignIn_Click(object sender, EventArgs e)
     {
         HDDatabase hdd = new HDDatabase();
-        DataRow drUser = hdd.GetTableRow("select af_row_id, user_id, theme from sy_usr where active = 1 and user_id = '"
-            + txtUserId.Text.Trim().Replace("'", "''") + "' and password = '" + security.encrypt(txtPassword.Text).Replace("'", "''") + "'");
-        if (txtUserId.Text.Trim() == "" || drUser == null)
+        DataRow drUser = hdd.GetTableRow("select af_row_id, user_id, theme, password from sy_usr where active = 1 and user_id = '"
+            + txtUserId.Text.Trim().Replace("'", "''") + "'");
+        if (txtUserId.Text.Trim() == "" || drUser == null || !security.verify(txtPassword.Text, drUser["password"].ToString()))
         {
             lblMessage.Text = "<div class=\"mbErrorMessage\">Invalid user id or password.</div>";
             return;

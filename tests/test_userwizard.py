@@ -27,7 +27,7 @@ def test_add_fills_lists_and_saves_user_and_role(site):
     page = add_user(browser, "jroe", DD_role_id="b0a0000000000003", CB_Active="")
     assert page.url.endswith("DisplayGrid.aspx?mn=mn_users&pgs_id=ps_user")
     pk, password, active, owner, _, _ = user_row(site, "jroe")
-    assert password == "2bb80d537b1da3e38bd30361aa855686bde0eacd7162fef6a25fe97bf527a25b" and active == 0
+    assert re.fullmatch(r"pbkdf2\$100000\$[A-Za-z0-9+/]{22}==\$[A-Za-z0-9+/]{43}=", password) and active == 0
     assert owner == "650a333596bbf348"
     assert site.sql("select role_id from sy_usr_rol where user_id = ?", pk) == [("b0a0000000000003",)]
 

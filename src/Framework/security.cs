@@ -18,13 +18,48 @@ public class security
         get { return VirtualPathUtility.ToAbsolute("~/Login.aspx"); }
     }
 
-    /// <summary>One-way: the SHA-256 of the text, as hex. Sign-in compares encrypt(typed) with the stored value.</summary>
+    public const int HashIterations = 100000;
+
+    /// <summary>One-way and salted: PBKDF2 (HMAC-SHA256) of the text with a new random salt, as
+    /// pbkdf2$iterations$salt$hash (Base64). Sign-in checks the typed text against the stored value with verify.</summary>
     public static string encrypt(string text)
+    {
+        byte[] salt = new byte[16];
+        using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) { rng.GetBytes(salt); }
+        return "pbkdf2$" + HashIterations + "$" + Convert.ToBase64String(salt) + "$" + Convert.ToBase64String(Derive(text, salt, HashIterations));
+    }
+
+    private static byte[] Derive(string text, byte[] salt, int iterations)
+    {
+        using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(text ?? ""), salt, iterations, HashAlgorithmName.SHA256))
+        {
+            return kdf.GetBytes(32);
+        }
+    }
+
+    /// <summary>The older, unsalted form that the seed and earlier databases hold: the SHA-256 of the text, as hex.</summary>
+    private static string Sha256Hex(string text)
     {
         byte[] hash = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(text ?? ""));
         StringBuilder sb = new StringBuilder();
         foreach (byte b in hash) { sb.Append(b.ToString("x2")); }
         return sb.ToString();
+    }
+
+    /// <summary>Whether the text is the password stored as encrypt(text), or in the older form (Sha256Hex).</summary>
+    public static bool verify(string text, string stored)
+    {
+        string[] parts = (stored ?? "").Split('$');
+        byte[] expected = Encoding.ASCII.GetBytes(stored ?? "");
+        byte[] actual = Encoding.ASCII.GetBytes(Sha256Hex(text));
+        if (parts.Length == 4 && parts[0] == "pbkdf2")
+        {
+            expected = Convert.FromBase64String(parts[3]);
+            actual = Derive(text, Convert.FromBase64String(parts[2]), Int32.Parse(parts[1]));
+        }
+        int diff = expected.Length ^ actual.Length;
+        for (int i = 0; i < expected.Length && i < actual.Length; i++) { diff |= expected[i] ^ actual[i]; }
+        return diff == 0;
     }
 
     private string UserRowId

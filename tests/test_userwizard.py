@@ -52,6 +52,16 @@ def test_edit_fills_fields_and_updates_with_audit(site):
     assert user_row(site, "jedit")[4] == "Janet"
     assert site.sql("select role_id from sy_usr_rol where user_id = ?", pk) == [("b0a0000000000003",)]
     assert site.sql("select count(*) from sy_audit where record_id = ? and old_values like '%first_name=Jane;%'", pk) == [(1,)]
+    site.sql("update sy_usr set reporting_to = 'no-such-user' where af_row_id = ?", pk)
+    site.sql("delete from sy_usr_rol where user_id = ?", pk)
+    page = browser.get(WIZARD + "&PK=" + pk)
+    fields = {k.split("$")[-1]: v for k, v in browser.fields(page.text).items()}
+    assert fields["DD_reporting_to"] == "" and user_row(site, "jedit")[1] not in page.text
+    browser.submit(page, {"DD_role_id": "b0a0000000000002"}, "FinishButton")
+    assert site.sql("select role_id from sy_usr_rol where user_id = ?", pk) == [("b0a0000000000002",)]
+    site.session("jedit", "secret")
+    page = browser.get(WIZARD + "&PK=no-such-user")
+    assert page.status_code == 200 and "Users - Edit" in page.text
 
 
 def test_copy_saves_a_new_user_with_new_keys(site):

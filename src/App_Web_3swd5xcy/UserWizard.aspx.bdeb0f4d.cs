@@ -687,7 +687,6 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             IsEdit = true;
             strPageKey = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].ToString().Replace("'", "''") + "'");
             ps_rowkey.Value = HDD.GetColumnValue("sy_usr", "af_row_id", "user_id = '" + strPageKey.Replace("'", "''") + "'");
-            HF_password.Value = HDD.GetColumnValue("sy_usr", "password", "user_id = '" + strPageKey.Replace("'", "''") + "'");
             lbl_password.Visible = false;
             TB_password.Visible = false;
             RequiredFieldValidator4.Display = ValidatorDisplay.None;
@@ -951,9 +950,10 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         }
         string strSql = "Select * from sy_usr where user_id = '" + strPageKey.Replace("'", "''") + "'";
         DataRow drUser = HDD.GetTableRow(strSql);
-        if (drUser != null) {
-            TB_last_name.Text = drUser["last_name"].ToString();
+        if (drUser == null) {
+            return;
         }
+        TB_last_name.Text = drUser["last_name"].ToString();
         TB_first_name.Text = drUser["first_name"].ToString();
         TB_mid_initial.Text = drUser["mid_initial"].ToString();
         DD_country.SelectedValue = drUser["country"].ToString();
@@ -996,8 +996,10 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
 
         strSql = "Select * from sy_usr_rol where user_id = '" + ps_rowkey.Value.Replace("'", "''") + "'";
         DataRow drUserRole = HDD.GetTableRow(strSql);
-        DD_role_id.SelectedValue = drUserRole["role_id"].ToString();
-        HF_user_role_rowkey.Value = drUserRole["af_row_id"].ToString();
+        if (drUserRole != null) {
+            DD_role_id.SelectedValue = drUserRole["role_id"].ToString();
+            HF_user_role_rowkey.Value = drUserRole["af_row_id"].ToString();
+        }
 
         strSql = " Select p_obj.af_row_id as [CurrID], p_obj.user_id as [CurrName] from sy_usr p_obj where  title in (Select sy_org_structure.reporting_title  from sy_org_structure where sy_org_structure.af_row_id = '" + DD_title.SelectedValue.Replace("'", "''") + "') order by CurrName";
         DD_reporting_to.DataSource = HDD.GetDataTable(strSql);
@@ -1033,7 +1035,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         DD_reporting_to.DataValueField = "CurrID";
         DD_reporting_to.DataBind();
         DD_reporting_to.Items.Add("");
-        DD_reporting_to.SelectedValue = drUser["reporting_to"].ToString();
+        DD_reporting_to.SelectedValue = DD_reporting_to.Items.FindByValue(drUser["reporting_to"].ToString()) != null ? drUser["reporting_to"].ToString() : "";
     }
     
     private void LoadFormatMask() {
@@ -1196,7 +1198,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                     drNew["country"] = DD_country.SelectedValue;
                     drNew["locale"] = DD_Locale.SelectedValue;
                     if (IsEdit && !IsCopy) {
-                        drNew["password"] = HF_password.Value;
+                        drNew["password"] = HDD.GetColumnValue("sy_usr", "password", "user_id = '" + strPageKey.Replace("'", "''") + "'");
                     } else {
                         drNew["password"] = security.encrypt(TB_password.Text);
                     }
@@ -1256,6 +1258,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         if (IsEdit && !IsCopy) {
             GlobalValues.dsAudit.Tables.Add(HDD.GetDataTable("Select * from sy_usr where user_id = '" + strPageKey.Replace("'", "''") + "'", "p_usr").Copy());
             GlobalValues.dsAudit.Tables.Add(HDD.GetDataTable("Select * from sy_usr_rol where user_id = '" + ps_rowkey.Value.Replace("'", "''") + "'", "p_usr_rol").Copy());
+            dsePageInfo.Tables["Page"].Select("page_id = 'p_usr_rol'")[0]["multiple_recs_page"] = "true";
             blnResult = objMaster.ProcessOperation(dsePageInfo, dseInputInfo, "UPDATE");
         } else {
             blnResult = objMaster.ProcessOperation(dsePageInfo, dseInputInfo, "INSERT");

@@ -53,3 +53,22 @@ def test_required_field_or_wrong_type_saves_nothing(orders):
     page = save_order(browser, "SO-103", [("Bolt", "lots")])
     assert "Amount (line 1) must be a valid decimal." in text(page)
     assert orders.sql("select count(*) from t_order where order_no in ('', 'SO-103')") == [(0,)]
+
+
+def test_document_without_lines_saves_and_updates_without_a_menu(orders):
+    orders.script("""CREATE TABLE t_note (af_row_id TEXT PRIMARY KEY, title TEXT, owner_id TEXT, created_by TEXT, created_at TEXT);
+        INSERT INTO sy_obj VALUES ('o000000000000201', 'obj_note', 't_note', '');
+        INSERT INTO sy_obj_att (af_row_id, object_id, attrib_id, attrib_seq, data_type, display_type, is_key) VALUES
+         ('oa00000000000201', 'o000000000000201', 'title', 1, 'varchar', 'TB', 1);
+        INSERT INTO sy_pg VALUES ('pg00000000000201', 'p_note', 'Note', 't_note', 'obj_note', '');
+        INSERT INTO sy_pg_ctr (af_row_id, page_id, control_id, control_label, control_html, control_attrib_id, control_seq, is_required,
+         bind_id, input_mask_format) VALUES ('pc00000000000201', 'pg00000000000201', 'title', 'Title', 'TB', 'title', 1, 1, '', '');
+        INSERT INTO sy_pgs VALUES ('s000000000000201', 'ps_note', 'Notes', '');
+        INSERT INTO sy_pgs_mem VALUES ('sm00000000000201', 's000000000000201', 'p_note', 1);""")
+    browser = orders.session()
+    browser.submit(browser.get("TransDoc.aspx?pgs_id=ps_note"), {"p_note_title": "First"}, "btnSave")
+    (pk,), = orders.sql("select af_row_id from t_note where title = 'First'")
+    page = browser.get("TransDoc.aspx?pgs_id=ps_note&PK=" + pk)
+    assert 'value="First"' in page.text
+    browser.submit(page, {"p_note_title": "Second"}, "btnUpdate")
+    assert orders.sql("select af_row_id, title from t_note") == [(pk, "Second")]

@@ -108,7 +108,7 @@ public class Default2 : System.Web.UI.Page
             return;
         }
          
-        hdds.logMenuClick(Request.QueryString["mn"].ToString());  
+        if (Request.QueryString["mn"] != null) hdds.logMenuClick(Request.QueryString["mn"].ToString());  
 
         if (Request.QueryString["pgs_id"] != null)
         {
@@ -184,11 +184,10 @@ public class Default2 : System.Web.UI.Page
                 dsePageChildInfo = objTDoc.createChildPage(dsePageInfo.Tables["Page"].Rows[0]["af_row_id"].ToString(), ref frmObj, sort_by, dsTax);
                 hfchildpageid.Value = dsePageChildInfo.Tables["Page"].Rows[0]["page_id"].ToString();
                 hfrowcount.Value = Session["hfrowcount"].ToString();
-                
-                if (!(this.Page.IsPostBack))
-                    CheckEditOperation(dsePageInfoFull);     
-
             }
+
+            if (!(this.Page.IsPostBack))
+                CheckEditOperation(dsePageInfoFull);     
 
             if (Request.QueryString["VMode"] != null && Request.QueryString["VMode"] == "1") {
                 btnSave.Visible = false; 
@@ -599,9 +598,12 @@ public class Default2 : System.Web.UI.Page
         //For Master        
         dseInputInfo = objScreenReader.CaptureData(strPageSetId, frmObj, dsePageInfo, true);
         
-        UpdateOwnerIDinDetail(dsePageInfo, dsePageChildInfo, frmObj);
-        //For Detail
-        dseInputChildInfo = objScreenReader.CaptureData(childpagesetid, frmObj, dsePageChildInfo, true);
+        if (childpagesetid != "")
+        {
+            UpdateOwnerIDinDetail(dsePageInfo, dsePageChildInfo, frmObj);
+            //For Detail
+            dseInputChildInfo = objScreenReader.CaptureData(childpagesetid, frmObj, dsePageChildInfo, true);
+        }
 
         
 
@@ -615,20 +617,23 @@ public class Default2 : System.Web.UI.Page
         
 
         // to replace the af_row_id.
-        string FKattribute = dsePageChildInfo.Tables["PageKeys"].Rows[0]["attrib_id"].ToString();
-        for (int i = 0; i < dseInputChildInfo.Tables[0].Rows.Count; i++)
+        if (childpagesetid != "")
         {
-            dseInputChildInfo.Tables[0].Rows[i][FKattribute] = dseInputInfo.Tables[0].Rows[0]["af_row_id"].ToString();
-            dseInputChildInfo.Tables[0].Rows[i]["owner_id"] = dseInputInfo.Tables[0].Rows[0]["owner_id"].ToString();
+            string FKattribute = dsePageChildInfo.Tables["PageKeys"].Rows[0]["attrib_id"].ToString();
+            for (int i = 0; i < dseInputChildInfo.Tables[0].Rows.Count; i++)
+            {
+                dseInputChildInfo.Tables[0].Rows[i][FKattribute] = dseInputInfo.Tables[0].Rows[0]["af_row_id"].ToString();
+                dseInputChildInfo.Tables[0].Rows[i]["owner_id"] = dseInputInfo.Tables[0].Rows[0]["owner_id"].ToString();
+            }
         }
 
 
 
         dsSaveData.Tables.Add(dseInputInfo.Tables[0].Copy());
-        dsSaveData.Tables.Add(dseInputChildInfo.Tables[0].Copy());
+        if (childpagesetid != "") dsSaveData.Tables.Add(dseInputChildInfo.Tables[0].Copy());
                     
         maxProcess.Master objProcessObj = new maxProcess.Master();
-        dsPageNew = getPagesetInfo(dsePageInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString(), dsePageChildInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString());
+        dsPageNew = getPagesetInfo(dsePageInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString(), childpagesetid);
 
         dsPageNew.Tables["Page"].Rows[dsPageNew.Tables["Page"].Rows.Count - 1]["multiple_recs_page"] = "true";
 
@@ -822,9 +827,12 @@ public class Default2 : System.Web.UI.Page
         //For Master
         dseInputInfo = objScreenReader.CaptureData(strPageSetId, frmObj, dsePageInfo, false);
 
-        UpdateOwnerIDinDetail(dsePageInfo, dsePageChildInfo, frmObj);
-        //For Detail
-        dseInputChildInfo = objScreenReader.CaptureData(childpagesetid, frmObj, dsePageChildInfo, false);        
+        if (childpagesetid != "")
+        {
+            UpdateOwnerIDinDetail(dsePageInfo, dsePageChildInfo, frmObj);
+            //For Detail
+            dseInputChildInfo = objScreenReader.CaptureData(childpagesetid, frmObj, dsePageChildInfo, false);
+        }
         
 
         if (objScreenReader.errormessage != "")
@@ -835,24 +843,27 @@ public class Default2 : System.Web.UI.Page
         }             
 
         // to replace the af_row_id.
-        string FKattribute = dsePageChildInfo.Tables["PageKeys"].Rows[0]["attrib_id"].ToString();
-        for (int i = 0; i < dseInputChildInfo.Tables[0].Rows.Count; i++)
+        if (childpagesetid != "")
         {
-            dseInputChildInfo.Tables[0].Rows[i][FKattribute] = dseInputInfo.Tables[0].Rows[0]["af_row_id"].ToString();
-            dseInputChildInfo.Tables[0].Rows[i]["owner_id"] = dseInputInfo.Tables[0].Rows[0]["owner_id"].ToString();
+            string FKattribute = dsePageChildInfo.Tables["PageKeys"].Rows[0]["attrib_id"].ToString();
+            for (int i = 0; i < dseInputChildInfo.Tables[0].Rows.Count; i++)
+            {
+                dseInputChildInfo.Tables[0].Rows[i][FKattribute] = dseInputInfo.Tables[0].Rows[0]["af_row_id"].ToString();
+                dseInputChildInfo.Tables[0].Rows[i]["owner_id"] = dseInputInfo.Tables[0].Rows[0]["owner_id"].ToString();
+            }
         }
 
         dsSaveData.Tables.Add(dseInputInfo.Tables[0].Copy());
-        dsSaveData.Tables.Add(dseInputChildInfo.Tables[0].Copy());
+        if (childpagesetid != "") dsSaveData.Tables.Add(dseInputChildInfo.Tables[0].Copy());
 
         maxProcess.Master objProcessObj = new maxProcess.Master();
 
-        dsPageNew = getPagesetInfo(dsePageInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString(), dsePageChildInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString());
+        dsPageNew = getPagesetInfo(dsePageInfo.Tables["PageSet"].Rows[0]["pageset_id"].ToString(), childpagesetid);
         dsPageNew.Tables["Page"].Rows[dsPageNew.Tables["Page"].Rows.Count - 1]["multiple_recs_page"] = "true";
 
         boolResult = objProcessObj.ProcessOperation(dsPageNew, dsSaveData, "UPDATE");
         
-        if (boolResult)
+        if (boolResult && childpagesetid != "")
         {
             
             SqlCommand objcmd = new SqlCommand("delete from " + dsPageNew.Tables["page"].Rows[dsPageNew.Tables["Page"].Rows.Count-1]["page_table_name"].ToString() + " where " + dsPageNew.Tables["Pagekeys"].Rows[dsPageNew.Tables["PageKeys"].Rows.Count - 1]["attrib_id"].ToString() + "=@PK");
@@ -1085,7 +1096,7 @@ public class Default2 : System.Web.UI.Page
         {
             System.Collections.ArrayList ld = new System.Collections.ArrayList();
             ld = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
-            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == HttpContext.Current.Session["PK"])
+            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
             { ld.RemoveAt(ld.Count - 1); }
 
             string fnlurl = Request.Url.ToString();
@@ -1188,7 +1199,7 @@ public class Default2 : System.Web.UI.Page
         {
             System.Collections.ArrayList ld = new System.Collections.ArrayList();
             ld = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
-            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == HttpContext.Current.Session["PK"])
+            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
             { ld.RemoveAt(ld.Count - 1); }
 
             string fnlurl = Request.Url.ToString().ToLower();

@@ -347,7 +347,7 @@ using System.Globalization;
                 string clmns = "user_id,first_name,middle_name,last_name,email1,time_zone,locale,created_by,created_at,last_updated_by,last_update,REC_VERSION,EDMS_USER_COMPANY,is_exported,UDF_CHAR01,UDF_CHAR02,UDF_CHAR03,UDF_CHAR04,UDF_CHAR05,UDF_CHAR06,UDF_CHAR07,UDF_CHAR08,UDF_CHAR09,UDF_CHAR10,UDF_CHAR11,UDF_CHAR12,UDF_CHAR13,UDF_CHAR14,UDF_CHAR15,UDF_CHAR16,UDF_CHAR17,UDF_CHAR18,UDF_CHAR19,UDF_CHAR20,UDF_CHAR21,UDF_CHAR22,UDF_CHAR23,UDF_DATE01,UDF_DATE02,UDF_DATE03,UDF_DATE04,UDF_DATE05,UDF_DEC01,UDF_DEC02,UDF_DEC03,UDF_DEC04,UDF_DEC05,save_rowkey,";
 
                 string str_UDF_CHAR, udfcolumn;
-                if((Session[ProjectConstants.SESSION_EDMS_USER_COMPANY] == null && Session[ProjectConstants.SESSION_EDMS_USER_COMPANY] == DBNull.Value  ))
+                if((Session[ProjectConstants.SESSION_EDMS_USER_COMPANY] == null || Session[ProjectConstants.SESSION_EDMS_USER_COMPANY] == DBNull.Value  ))
                 {
                     Session[ProjectConstants.SESSION_EDMS_USER_COMPANY] = "dummy";
                 }
@@ -712,7 +712,7 @@ using System.Globalization;
                     }
                     if (TB_UDF_DEC01.Visible == true)
                     {
-                        dataType += "UDF_DEC01," + TB_UDF_DEC01.Text + ",DECIMAL," + (TB_UDF_DEC01.Text.Trim().Length - TB_UDF_DEC01.Text.Trim().IndexOf(".") - 1).ToString() + ';';
+                        dataType += "UDF_DEC01," + TB_UDF_DEC01.Text + ",DECIMAL," + (TB_UDF_DEC01.Text.Trim().IndexOf(".") < 0 ? 0 : TB_UDF_DEC01.Text.Trim().Length - TB_UDF_DEC01.Text.Trim().IndexOf(".") - 1).ToString() + ';';
                     }
                     else
                     {
@@ -720,7 +720,7 @@ using System.Globalization;
                     }
                     if (TB_UDF_DEC02.Visible == true)
                     {
-                        dataType += "UDF_DEC02," + TB_UDF_DEC02.Text + ",DECIMAL," + (TB_UDF_DEC02.Text.Trim().Length - TB_UDF_DEC02.Text.Trim().IndexOf(".") - 1).ToString() + ';';
+                        dataType += "UDF_DEC02," + TB_UDF_DEC02.Text + ",DECIMAL," + (TB_UDF_DEC02.Text.Trim().IndexOf(".") < 0 ? 0 : TB_UDF_DEC02.Text.Trim().Length - TB_UDF_DEC02.Text.Trim().IndexOf(".") - 1).ToString() + ';';
                     }
                     else
                     {
@@ -729,7 +729,7 @@ using System.Globalization;
 
                     if (TB_UDF_DEC03.Visible == true)
                     {
-                        dataType += "UDF_DEC03," + TB_UDF_DEC03.Text + ",DECIMAL," + (TB_UDF_DEC03.Text.Trim().Length - TB_UDF_DEC03.Text.Trim().IndexOf(".") - 1).ToString() + ';';
+                        dataType += "UDF_DEC03," + TB_UDF_DEC03.Text + ",DECIMAL," + (TB_UDF_DEC03.Text.Trim().IndexOf(".") < 0 ? 0 : TB_UDF_DEC03.Text.Trim().Length - TB_UDF_DEC03.Text.Trim().IndexOf(".") - 1).ToString() + ';';
                     }
                     else
                     {
@@ -738,7 +738,7 @@ using System.Globalization;
 
                     if (TB_UDF_DEC04.Visible == true)
                     {
-                        dataType += "UDF_DEC04," + TB_UDF_DEC04.Text + ",DECIMAL," + (TB_UDF_DEC04.Text.Trim().Length - TB_UDF_DEC04.Text.Trim().IndexOf(".") - 1).ToString() + ';';
+                        dataType += "UDF_DEC04," + TB_UDF_DEC04.Text + ",DECIMAL," + (TB_UDF_DEC04.Text.Trim().IndexOf(".") < 0 ? 0 : TB_UDF_DEC04.Text.Trim().Length - TB_UDF_DEC04.Text.Trim().IndexOf(".") - 1).ToString() + ';';
                     }
                     else
                     {
@@ -747,7 +747,7 @@ using System.Globalization;
 
                     if (TB_UDF_DEC05.Visible == true)
                     {
-                        dataType += "UDF_DEC05," + TB_UDF_DEC05.Text + ",DECIMAL," + (TB_UDF_DEC05.Text.Trim().Length - TB_UDF_DEC05.Text.Trim().IndexOf(".") - 1).ToString() + ';';
+                        dataType += "UDF_DEC05," + TB_UDF_DEC05.Text + ",DECIMAL," + (TB_UDF_DEC05.Text.Trim().IndexOf(".") < 0 ? 0 : TB_UDF_DEC05.Text.Trim().Length - TB_UDF_DEC05.Text.Trim().IndexOf(".") - 1).ToString() + ';';
                     }
                     else
                     {
@@ -799,6 +799,7 @@ using System.Globalization;
                 else
                 { lblMessage.Text += "Wrongly selected owner id!";
                     Console.WriteLine("Error writing owner id.");
+                    return;
                 }         
 
                 xml_data += "<KEYFIELDS>row_key," + ProjectConstants.rowkey_holder + ",INSERT," + readSecurityQuery + "</KEYFIELDS>" + "<LOGIC_HINT>UPD_INS</LOGIC_HINT></OPERATION></ACE_USERS>";
@@ -817,7 +818,7 @@ using System.Globalization;
                         {
                             if (DataChecker.IsAllEffectiveDatesValid(this.User_Wizard))
                             {
-                                if (((string)(Session[ProjectConstants.SESSION_ps_custodian_filter])) == "" || ((string)(Session[ProjectConstants.SESSION_ps_custodian_filter])) == null)
+                                if (((string)(Session[ProjectConstants.SESSION_ps_custodian_filter])) == "" || ((string)(Session[ProjectConstants.SESSION_ps_custodian_filter])) == null || ((string)(Session[ProjectConstants.SESSION_ps_custodian_filter])) == "dummy")
                                 {
                                     custoIDsQuery = "SELECT SEVERITY_CODE FROM LOGGING_SETTINGS WHERE SEVERITY_CODE = 3 OR SEVERITY_CODE = 4";
                                     DataView dvCustoIDs = sql_function.SqlHelper.Ace_ExecuteDataView(((string)custoIDsQuery));
@@ -842,9 +843,9 @@ using System.Globalization;
                                             latestUserToken = "INSERT INTO #USER_TOKEN (ROW_KEY,PASSWORD,CREATED_BY,LAST_UPDATED_BY,CREATED_AT,LAST_UPDATED,REC_VERSION,STATUS,CREATED_SITE,USER_ID,"
                                             + "VALIDITY_TIME,LOGIN_DATE,LOGOUT_DATE,VIEW_ACCESS,EDIT_ACCESS,DELETE_ACCESS,REPORT_ACCESS,ADMIN_ACCESS,DEFAULT_WIDTH,DEFAULT_HEIGHT,LAST_ACCESS_POINT,ROLE) VALUES" 
                                             + "('" + sql_function.InputValidations.Replace_Quotes(Convert.ToString(Session[ProjectConstants.SESSION_user_rowkey])) + "','" + sql_function.InputValidations.Replace_Quotes(hdnApplnPwd.Value.ToString()) + "','" + sql_function.InputValidations.Replace_Quotes(Convert.ToString(Session[ProjectConstants.SESSION_user_id])) 
-                                            + "','" + sql_function.InputValidations.Replace_Quotes(Convert.ToString(Session[ProjectConstants.SESSION_user_id])) + "',GETDATE(),getdate(),getdate(),"+ "1" + ",LIVE," + "''"
+                                            + "','" + sql_function.InputValidations.Replace_Quotes(Convert.ToString(Session[ProjectConstants.SESSION_user_id])) + "',GETDATE(),getdate(),"+ "1" + ",'LIVE'," + "''"
                                             + ",'" + sql_function.InputValidations.Replace_Quotes(Convert.ToString(Session[ProjectConstants.SESSION_user_rowkey])) + "'," + "360" + ",getdate()," + 0 + ",'Y','Y','Y','Y','Y'," + "0" + "," + 0 + ",NULL" + ",NULL)";
-                                            logging_flag = logging_flag + latestUserToken;
+                                            logging_flag = latestUserToken;
                                         }
 
 

@@ -50,12 +50,16 @@ public class security
     public static bool verify(string text, string stored)
     {
         string[] parts = (stored ?? "").Split('$');
-        byte[] expected = Encoding.ASCII.GetBytes(stored ?? "");
-        byte[] actual = Encoding.ASCII.GetBytes(Sha256Hex(text));
+        byte[] expected, actual;
         if (parts.Length == 4 && parts[0] == "pbkdf2")
         {
             expected = Convert.FromBase64String(parts[3]);
             actual = Derive(text, Convert.FromBase64String(parts[2]), Int32.Parse(parts[1]));
+        }
+        else
+        {
+            expected = Encoding.ASCII.GetBytes(stored ?? "");
+            actual = Encoding.ASCII.GetBytes(Sha256Hex(text));
         }
         int diff = expected.Length ^ actual.Length;
         for (int i = 0; i < expected.Length && i < actual.Length; i++) { diff |= expected[i] ^ actual[i]; }

@@ -5,7 +5,7 @@ BIN := $(SITE)/bin
 DB := $(SITE)/App_Data/maxblox.db
 REFS := -r:System.Web -r:System.Data -r:System.Configuration -r:System.Web.Extensions -r:System.Drawing -r:System.Xml
 APP_SRC := src/Display/Display.aspx.cs src/ASP/transdoc_aspx.cs src/ASP/global_asax.cs \
-	src/App_Web_3swd5xcy/UserWizard.aspx.bdeb0f4d.cs $(wildcard src/Framework/*.cs)
+	src/UserWizard/UserWizard.aspx.cs $(wildcard src/Framework/*.cs)
 
 .PHONY: all build db db-reset run stop test clean
 
@@ -25,7 +25,7 @@ $(BIN)/AjaxControlToolkit.dll: $(wildcard stubs/AjaxControlToolkit/*.cs)
 	mkdir -p $(BIN)
 	mcs -nologo -target:library -r:System.Web -out:$@ $^
 
-$(SITE)/UserWizard.aspx: src/raw_src_aspnet/UserWizard.aspx
+$(SITE)/UserWizard.aspx: src/UserWizard/UserWizard.aspx
 	cp $< $@
 
 # The database is made from the schema and seed when it is missing; db-reset makes it anew.

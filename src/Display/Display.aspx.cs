@@ -66,7 +66,7 @@ public class Default2 : System.Web.UI.Page
 
     private HtmlForm frmObj;
 
-    private security hdds = null;
+    private security objSecurity = null;
 
     private TransactionDocDisplayI TDDI; 
 
@@ -88,27 +88,27 @@ public class Default2 : System.Web.UI.Page
     
     protected void Page_Load(object sender, EventArgs e) 
     {
-        hdds = new security();
+        objSecurity = new security();
         lbl_message.Text = "";
 
-        if (Session["userid"] == null) { Response.Redirect(hdds.SessionExpiryURL); }
-        if (Session["userid"].ToString() == "") { Response.Redirect(hdds.SessionExpiryURL); }
+        if (Session["userid"] == null) { Response.Redirect(objSecurity.SessionExpiryURL); }
+        if (Session["userid"].ToString() == "") { Response.Redirect(objSecurity.SessionExpiryURL); }
 
-        if (Request.QueryString["mn"] != null && !hdds.checkObjectMenuAccess(Request.QueryString["mn"]))
+        if (Request.QueryString["mn"] != null && !objSecurity.checkObjectMenuAccess(Request.QueryString["mn"]))
         {
             td1.Visible = false;
             lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
             return;
         }
 
-        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !hdds.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString()))
+        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !objSecurity.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString()))
         {
             td1.Visible = false;
             lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
             return;
         }
          
-        if (Request.QueryString["mn"] != null) hdds.logMenuClick(Request.QueryString["mn"].ToString());  
+        if (Request.QueryString["mn"] != null) objSecurity.logMenuClick(Request.QueryString["mn"].ToString());  
 
         if (Request.QueryString["pgs_id"] != null)
         {
@@ -272,7 +272,7 @@ public class Default2 : System.Web.UI.Page
     private void loadAllVariables()
     {
         Hashtable HashApp = new Hashtable();
-        hdds.loadAppVariables(ref HashApp);
+        objSecurity.loadAppVariables(ref HashApp);
 
         sysVar = new Hashtable();            
        
@@ -490,7 +490,7 @@ public class Default2 : System.Web.UI.Page
     /// <returns>The string with all variables replaced.</returns>
     public string ReplaceVariables(string value)
     {
-        HDDatabase hddbss = new HDDatabase();
+        HDDatabase hdd = new HDDatabase();
         try
         {
             if (sysVar != null)
@@ -507,7 +507,7 @@ public class Default2 : System.Web.UI.Page
                         string[] strParts = k.Split('.');
                         string tableName = strParts[0];
                         string querystr = "Select object_id from sy_obj where object_table='" + tableName.Replace("'", "''") + "'";
-                        string nTableName = hddbss.GetColumnValue(querystr);
+                        string nTableName = hdd.GetColumnValue(querystr);
                         reqKey = "[" + k.Replace(tableName, nTableName) + "]";
                     }
                     if (value.Contains(reqKey))
@@ -519,7 +519,7 @@ public class Default2 : System.Web.UI.Page
 
 
             Hashtable HashApp = new Hashtable();
-            hdds.loadAppVariables(ref HashApp);
+            objSecurity.loadAppVariables(ref HashApp);
 
             if (HashApp != null)
             {
@@ -531,7 +531,7 @@ public class Default2 : System.Web.UI.Page
                     }
                 }
             }
-            hddbss = null;
+            hdd = null;
             return value;
         }
         catch (Exception ex)
@@ -1451,14 +1451,14 @@ public class Default2 : System.Web.UI.Page
 
     private System.Collections.ArrayList GetTaxFields(string page_id)
     {
-        HDDatabase objHDATror = new HDDatabase();
+        HDDatabase objHDDatabase = new HDDatabase();
         System.Collections.ArrayList alTaxFields = new System.Collections.ArrayList();
 
         try
         {
             string strQuery = "select * from sy_trans_doc_grand_total where page_id = '" + page_id.Replace("'", "''") + "' and active=1";
                
-            DataTable dttransdoc = objHDATror.GetDataTable(strQuery);
+            DataTable dttransdoc = objHDDatabase.GetDataTable(strQuery);
                 
             if (dttransdoc != null && dttransdoc.Rows.Count > 0)
             {
@@ -1479,19 +1479,19 @@ public class Default2 : System.Web.UI.Page
             }
             strQuery = "select * from sy_tax_fields where master_page_id = '" + page_id.Replace("'", "''") + "'";
 
-            DataTable dttax = objHDATror.GetDataTable(strQuery);
+            DataTable dttax = objHDDatabase.GetDataTable(strQuery);
             if (dttax.Rows.Count > 0)
             {
                 foreach (DataRow dr in dttax.Rows)
                 {
-                    string perecentage_field = dr["percentage_field"].ToString();
+                    string percentage_field = dr["percentage_field"].ToString();
                     string master_field = dr["master_field"].ToString();
                     string taxable_field = dr["taxable_field"].ToString();
-                    if (perecentage_field.Trim() != "")
+                    if (percentage_field.Trim() != "")
                     {
-                        if (alTaxFields.Contains(perecentage_field) == false)
+                        if (alTaxFields.Contains(percentage_field) == false)
                         {
-                            alTaxFields.Add(perecentage_field);
+                            alTaxFields.Add(percentage_field);
                         }
 
                     }
@@ -1518,19 +1518,19 @@ public class Default2 : System.Web.UI.Page
         }
         finally
         {
-            objHDATror = null;
+            objHDDatabase = null;
         }
         return alTaxFields;
     }
 
     private DataTable GetTaxRecords(string page_id)
     {
-        HDDatabase objHDATror = new HDDatabase();
+        HDDatabase objHDDatabase = new HDDatabase();
         DataTable dttax = new DataTable();
         try
         {
             string strQuery = "select * from sy_tax_fields where master_page_id = '" + page_id.Replace("'", "''") + "'";
-            dttax = objHDATror.GetDataTable(strQuery);
+            dttax = objHDDatabase.GetDataTable(strQuery);
         }
         catch (Exception ex)
         {
@@ -1538,19 +1538,19 @@ public class Default2 : System.Web.UI.Page
         }
         finally
         {
-            objHDATror = null;
+            objHDDatabase = null;
         }
         return dttax;
     }
 
     private DataTable GetGrandTotalFields(string page_id)
     {
-        HDDatabase objHDATror = new HDDatabase();
+        HDDatabase objHDDatabase = new HDDatabase();
         DataTable dtGrandTotal = new DataTable();
         try
         {
             string strQuery = "select * from sy_trans_doc_grand_total where page_id = '" + page_id.Replace("'", "''") + "' and active=1";
-            dtGrandTotal = objHDATror.GetDataTable(strQuery);
+            dtGrandTotal = objHDDatabase.GetDataTable(strQuery);
         }
         catch
         {
@@ -1558,7 +1558,7 @@ public class Default2 : System.Web.UI.Page
         }
         finally
         {
-            objHDATror = null;
+            objHDDatabase = null;
         }
         return dtGrandTotal;
     }
@@ -1566,11 +1566,11 @@ public class Default2 : System.Web.UI.Page
     private DataTable getObjects(string object_id)
     {
         DataTable dtObjects = new DataTable();
-        HDDatabase objHDATror = new HDDatabase();
+        HDDatabase objHDDatabase = new HDDatabase();
         try
         {
             string strQuery = "select B.* from sy_obj A, sy_obj_att B where A.af_row_id = B.object_id and A.object_id = '" + object_id.Replace("'", "''") + "'";
-            dtObjects = objHDATror.GetDataTable(strQuery);        
+            dtObjects = objHDDatabase.GetDataTable(strQuery);        
         }
         catch (Exception ex)
         {
@@ -1578,7 +1578,7 @@ public class Default2 : System.Web.UI.Page
         }
         finally
         {
-            objHDATror = null;
+            objHDDatabase = null;
         }
         return dtObjects;
     }

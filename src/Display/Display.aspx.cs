@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Collections.Generic;
-using System.Text;
 
 
 using maxProcess;
@@ -101,14 +100,14 @@ public class Default2 : System.Web.UI.Page
             return;
         }
 
-        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !objSecurity.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString()))
+        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !objSecurity.checkRecordAccess(Request.QueryString["PK"], Request.QueryString["pgs_id"]))
         {
             td1.Visible = false;
             lbl_message.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
             return;
         }
          
-        if (Request.QueryString["mn"] != null) objSecurity.logMenuClick(Request.QueryString["mn"].ToString());  
+        if (Request.QueryString["mn"] != null) objSecurity.logMenuClick(Request.QueryString["mn"]);  
 
         if (Request.QueryString["pgs_id"] != null)
         {
@@ -179,8 +178,7 @@ public class Default2 : System.Web.UI.Page
 
             if (childpagesetid != "")
             {
-                string sort_by = "";
-                sort_by = objTDoc.getChildSortBy(dsePageInfo.Tables["Page"].Rows[0]["af_row_id"].ToString());
+                string sort_by = objTDoc.getChildSortBy(dsePageInfo.Tables["Page"].Rows[0]["af_row_id"].ToString());
                 dsePageChildInfo = objTDoc.createChildPage(dsePageInfo.Tables["Page"].Rows[0]["af_row_id"].ToString(), ref frmObj, sort_by, dsTax);
                 hfchildpageid.Value = dsePageChildInfo.Tables["Page"].Rows[0]["page_id"].ToString();
                 hfrowcount.Value = Session["hfrowcount"].ToString();
@@ -242,7 +240,7 @@ public class Default2 : System.Web.UI.Page
         bool isPreEditDone = false;
         if (Request.QueryString["PK"] != null)
         {
-            gstrPK = Request.QueryString["PK"].ToString();
+            gstrPK = Request.QueryString["PK"];
             isPreEditDone = true;
         }                
         
@@ -383,14 +381,12 @@ public class Default2 : System.Web.UI.Page
                 hInp.Add( cInp.ID, cbc.Checked);
                 break;
             case "System.Web.UI.WebControls.CheckBoxList":
-                CheckBoxList cblc = (CheckBoxList)cInp;
                 break;
             case "System.Web.UI.WebControls.RadioButton":
                 RadioButton rdc = (RadioButton)cInp;
                 hInp.Add( cInp.ID, rdc.Checked);
                 break;
             case "System.Web.UI.WebControls.RadioButtonList":
-                RadioButtonList rdlc = (RadioButtonList)cInp;
                 break;
             case "System.Web.UI.WebControls.HiddenField":
                 HiddenField hfc = (HiddenField)cInp;
@@ -464,14 +460,12 @@ public class Default2 : System.Web.UI.Page
                     sysVar.Add(tableName, cbc.Checked);
                     break;
                 case "System.Web.UI.WebControls.CheckBoxList":
-                    CheckBoxList cblc = (CheckBoxList)cntrl;
                     break;
                 case "System.Web.UI.WebControls.RadioButton":
                     RadioButton rdc = (RadioButton)cntrl;
                     sysVar.Add(tableName, rdc.Checked);
                     break;
                 case "System.Web.UI.WebControls.RadioButtonList":
-                    RadioButtonList rdlc = (RadioButtonList)cntrl;
                     break;
                 case "System.Web.UI.WebControls.HiddenField":
                     HiddenField hfc = (HiddenField)cntrl;
@@ -586,7 +580,7 @@ public class Default2 : System.Web.UI.Page
     private bool SaveData()
     {
         DataSet dsSaveData = new DataSet();
-        DataSet dsPageNew = new System.Data.DataSet();
+        DataSet dsPageNew;
 
         PageInfoLoad objPageInfoLoad = new PageInfoLoad();
         dsePageInfo = objPageInfoLoad.GetPageSetPageCtrlInfo(strPageSetId);
@@ -752,7 +746,6 @@ public class Default2 : System.Web.UI.Page
         }
         else
         {
-            ScreenReader objScreenReader = new ScreenReader();
             maxProcess.Master objProcessObj = new maxProcess.Master();
             if (objProcessObj.DeleteMessage != "")
             {
@@ -791,7 +784,6 @@ public class Default2 : System.Web.UI.Page
         }
         else
         {
-            ScreenReader objScreenReader = new ScreenReader();
             maxProcess.Master objProcessObj = new maxProcess.Master();
             if (objProcessObj.DeleteMessage != "")
             {
@@ -815,7 +807,7 @@ public class Default2 : System.Web.UI.Page
     {
 
         DataSet dsSaveData = new DataSet();
-        DataSet dsPageNew = new System.Data.DataSet();
+        DataSet dsPageNew;
 
         PageInfoLoad objPageInfoLoad = new PageInfoLoad();
         dsePageInfo = objPageInfoLoad.GetPageSetPageCtrlInfo(strPageSetId);
@@ -894,7 +886,7 @@ public class Default2 : System.Web.UI.Page
             if (header_cell == null) { return; }
 
             System.Web.UI.HtmlControls.HtmlTableCell hCell = (HtmlTableCell)header_cell;
-            Button btn = new Button();
+            Button btn;
 
             if (Request.QueryString["CPY"] != null)
             {
@@ -923,7 +915,6 @@ public class Default2 : System.Web.UI.Page
                     btn.Text = "Reset";
                     btn.UseSubmitBehavior = false;
                     btn.OnClientClick = "aspnetForm.reset();transdoc_refreshTotalFieldsWithArg(true);return false;";
-                    btn.UseSubmitBehavior = false;
                     hCell.Controls.Add(btn);
                 }
             }
@@ -952,7 +943,6 @@ public class Default2 : System.Web.UI.Page
                 btn.Text = "Reset";
                 btn.UseSubmitBehavior = false;
                 btn.OnClientClick = "aspnetForm.reset();transdoc_refreshTotalFieldsWithArg(true);return false;";
-                btn.UseSubmitBehavior = false;
                 hCell.Controls.Add(btn);
 
             }
@@ -972,7 +962,6 @@ public class Default2 : System.Web.UI.Page
                 btn.Text = "Reset";
                 btn.UseSubmitBehavior = false;
                 btn.OnClientClick = "aspnetForm.reset();transdoc_refreshTotalFieldsWithArg(true);return false;";
-                btn.UseSubmitBehavior = false;
                 hCell.Controls.Add(btn);
             }
 
@@ -995,9 +984,6 @@ public class Default2 : System.Web.UI.Page
             if (header_cell == null){return;}
             
             System.Web.UI.WebControls.ImageButton imgbtn = new ImageButton();
-
-
-            imgbtn = new ImageButton();
             imgbtn.ID = "btnEditTop";
             imgbtn.ImageUrl = "images/mb_button_edit.gif";
             imgbtn.ToolTip = "Edit";
@@ -1024,20 +1010,16 @@ public class Default2 : System.Web.UI.Page
             if (header_cell == null) { return; }
 
             ImageButton imgbtn = new ImageButton();
-
-            imgbtn = new ImageButton();
             imgbtn.ID = "btnDelTop";
             imgbtn.ToolTip = "Delete";
             imgbtn.CausesValidation = false;
             imgbtn.ImageUrl = "images/mb_button_delete.gif";
 
-            DataTable dtComnt = new DataTable();
-            dtComnt = dsePageInfo.Tables["Page"];
+            DataTable dtComnt = dsePageInfo.Tables["Page"];
             string tablename = dtComnt.Rows[0]["page_table_name"].ToString();
-            string strQuery = "select * from " + tablename + " where af_row_id = '" + Request.QueryString["PK"].ToString().Replace("'", "''") + "'";
+            string strQuery = "select * from " + tablename + " where af_row_id = '" + Request.QueryString["PK"].Replace("'", "''") + "'";
             HDDatabase objHDDatabase = new HDDatabase();
-            DataTable dtr = new DataTable();
-            dtr = objHDDatabase.GetDataTable(strQuery);
+            DataTable dtr = objHDDatabase.GetDataTable(strQuery);
 
             string primaryField = dtr.Rows[0][2].ToString();
 
@@ -1069,8 +1051,6 @@ public class Default2 : System.Web.UI.Page
             if (header_cell == null) { header_cell = DDI.FindControl(this.frmObj.Controls, "addButtons"); }
             if (header_cell == null) { return; }
             ImageButton imgbtn = new ImageButton();
-
-            imgbtn = new ImageButton();
             imgbtn.ID = "btnCpyTop";
             imgbtn.ToolTip = "Copy";
             imgbtn.CausesValidation = false;
@@ -1094,19 +1074,15 @@ public class Default2 : System.Web.UI.Page
     {
         try
         {
-            System.Collections.ArrayList ld = new System.Collections.ArrayList();
-            ld = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
-            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
-            { ld.RemoveAt(ld.Count - 1); }
+            System.Collections.ArrayList urls = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
+            if (urls[urls.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
+            { urls.RemoveAt(urls.Count - 1); }
 
             string fnlurl = Request.Url.ToString();
 
-            fnlurl = fnlurl.ToString().Replace("&vmode=1", "").Replace("&vmode=0", "").Replace("&VMODE=1", "").Replace("&VMODE=0", "");
+            fnlurl = fnlurl.Replace("&vmode=1", "").Replace("&vmode=0", "").Replace("&VMODE=1", "").Replace("&VMODE=0", "");
 
-            StringBuilder strBuilder = new StringBuilder(fnlurl);
-            strBuilder.Append("&CPY=0");
-
-            fnlurl = strBuilder.ToString();
+            fnlurl += "&CPY=0";
 
             if (fnlurl != "" && Request.QueryString["PK"] != null)
             {
@@ -1137,12 +1113,12 @@ public class Default2 : System.Web.UI.Page
             
             if (Request.QueryString["pgs_id"] != null)
             {
-                sPgSetId = Request.QueryString["pgs_id"].ToString();
+                sPgSetId = Request.QueryString["pgs_id"];
             }
 
             if (Request.QueryString["PK"] != null)
             {
-                PKfld = Request.QueryString["PK"].ToString().Replace("'", "''");
+                PKfld = Request.QueryString["PK"].Replace("'", "''");
             }
 
             if (PKfld != "")
@@ -1197,14 +1173,13 @@ public class Default2 : System.Web.UI.Page
     {
         try
         {
-            System.Collections.ArrayList ld = new System.Collections.ArrayList();
-            ld = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
-            if (ld[ld.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
-            { ld.RemoveAt(ld.Count - 1); }
+            System.Collections.ArrayList urls = (System.Collections.ArrayList)HttpContext.Current.Session["URLs"];
+            if (urls[urls.Count - 1].ToString().Contains("&VMODE=1") && Request.QueryString["PK"] == (HttpContext.Current.Session["PK"] as string))
+            { urls.RemoveAt(urls.Count - 1); }
 
             string fnlurl = Request.Url.ToString().ToLower();
 
-            fnlurl = fnlurl.ToString().Replace("&vmode=1", "").Replace("&vmode=0", "");
+            fnlurl = fnlurl.Replace("&vmode=1", "").Replace("&vmode=0", "");
 
             if (fnlurl != "" && Request.QueryString["PK"] != null)
             {
@@ -1237,9 +1212,7 @@ public class Default2 : System.Web.UI.Page
             string pageObjId = PageInfo.Tables["Page"].Rows[0]["object_id"].ToString();
             string strQuery = "select * from sy_obj_mas_detail where master_obj='" + pageObjId.Replace("'", "''") + "'";
             HDDatabase objHDDatabase = new HDDatabase();
-            DataTable objDataTable = new DataTable();
-
-            objDataTable = objHDDatabase.GetDataTable(strQuery);
+            DataTable objDataTable = objHDDatabase.GetDataTable(strQuery);
 
             if (objDataTable != null && objDataTable.Rows.Count > 0)
             {
@@ -1384,7 +1357,7 @@ public class Default2 : System.Web.UI.Page
                         {
                             HtmlTableCell td = (HtmlTableCell)ctrl;
 
-                            objAction.CreateActionDIV(ref td, dr, "img_action_header", Request.QueryString["PK"].ToString(), true);
+                            objAction.CreateActionDIV(ref td, dr, "img_action_header", Request.QueryString["PK"], true);
                         }
                         
                     }

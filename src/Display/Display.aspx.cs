@@ -997,7 +997,7 @@ public class Default2 : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("Error in putHeaderButtons. Error: " + ex.Message);
+            LogWriter.WriteLog("Error in putEditButtons. Error: " + ex.Message);
         }
     }
 
@@ -1039,7 +1039,7 @@ public class Default2 : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("Error in putHeaderButtons. Error: " + ex.Message);
+            LogWriter.WriteLog("Error in putDelButtons. Error: " + ex.Message);
         }
     }
 
@@ -1064,7 +1064,7 @@ public class Default2 : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("Error in putHeaderButtons. Error: " + ex.Message);
+            LogWriter.WriteLog("Error in putCpyButtons. Error: " + ex.Message);
         }
     }
 
@@ -1487,7 +1487,7 @@ public class Default2 : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("Error : GetTaxRecords :" + ex.Message);
+            LogWriter.WriteLog("Error : GetTaxFields :" + ex.Message);
         }
         finally
         {

@@ -832,7 +832,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                 }
             }
         } catch (Exception ex) {
-            LogWriter.WriteLog("Error in showFeedBackOption. " + ex.Message);
+            LogWriter.WriteLog("Error in showResetPassword. " + ex.Message);
         }
     }
     

@@ -657,7 +657,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             User_Wizard.Visible = false;
             return;
         }
-        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !objSecurity.checkRecordAccess(Request.QueryString["PK"].ToString(), Request.QueryString["pgs_id"].ToString())) {
+        if (Request.QueryString["PK"] != null && Request.QueryString["pgs_id"] != null && !objSecurity.checkRecordAccess(Request.QueryString["PK"], Request.QueryString["pgs_id"])) {
             lblMessage.Text = wrapItAsMessage("<img src=\"Images/info.gif\" alt=\"\"></img>&nbsp;You do not have sufficient access permission.", true);
             User_Wizard.Visible = false;
             return;
@@ -679,13 +679,13 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         CheckForChangeOwner();
         string strPK = "";
         if (Request.QueryString["PK"] != null) {
-            strPK = Request.QueryString["PK"].ToString();
+            strPK = Request.QueryString["PK"];
         }
         imgsearch.Attributes.Add("onclick", "javascript:openlookupwindow('User_Wizard_ownerid','User_Wizard_txt_ownerid','92','" + HttpUtility.JavaScriptStringEncode(strPK) + "','" + HttpUtility.JavaScriptStringEncode(HttpContext.Current.Request.QueryString["pgs_id"].ToString()) + "');");
         ScreenReader objScreenReader = new ScreenReader();
         if (Request.QueryString["PK"] != null) {
             IsEdit = true;
-            strPageKey = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].ToString().Replace("'", "''") + "'");
+            strPageKey = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].Replace("'", "''") + "'");
             ps_rowkey.Value = HDD.GetColumnValue("sy_usr", "af_row_id", "user_id = '" + strPageKey.Replace("'", "''") + "'");
             lbl_password.Visible = false;
             TB_password.Visible = false;
@@ -708,7 +708,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             User_Wizard.HeaderText = "Users - Copy";
             lblHeader.Text = "Users - Copy";
             IsCopy = true;
-            strPageKey = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].ToString().Replace("'", "''") + "'");
+            strPageKey = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].Replace("'", "''") + "'");
             ps_rowkey.Value = objScreenReader.getHashKey();
             HF_user_role_rowkey.Value = objScreenReader.getHashKey();
             lbl_password.Visible = true;
@@ -791,7 +791,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         bool blnIsAdd = Request.QueryString["CPY"] == null && Request.QueryString["PK"] == null;
         if (!blnIsAdd && HttpContext.Current.Request.QueryString["VMODE"] == null && Request.QueryString["CPY"] == null) {
             string strCurrentUser = Session["user_afrowid"].ToString();
-            string strPK = Request.QueryString["PK"].ToString();
+            string strPK = Request.QueryString["PK"];
             if (strCurrentUser == "e51e0327224a2eb9") {
                 blnShow = true;
             } else if (strCurrentUser == "650a333596bbf348") {
@@ -1149,7 +1149,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             }
         } else if (strCompanyCheck.ToLower() == "true") {
             HDDatabase objServerDatabase = new HDDatabase(Session["servercon"].ToString());
-            string strOldUserId = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].ToString().Replace("'", "''") + "'");
+            string strOldUserId = HDD.GetColumnValue("sy_usr", "user_id", "af_row_id = '" + Request.QueryString["PK"].Replace("'", "''") + "'");
             if (TB_user_id.Text != strOldUserId) {
                 if (objServerDatabase.GetDataTable("select user_id from ngcompanyuser where user_id='" + TB_user_id.Text.Replace("'", "''") + "'").Rows.Count > 0) {
                     lblResult.Text = wrapItAsMessage("&nbsp;<img src='Images/Error.gif' border='0'>&nbsp;User already exists.", true);
@@ -1212,7 +1212,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                     drNew["hint_question"] = DD_hint_question.SelectedValue;
                     drNew["hint_answer"] = TB_hint_answer.Text;
                     drNew["created_by"] = HF_created_by.Value == "" ? objScreenReader.getHashKey() : HF_created_by.Value;
-                    drNew["owner_id"] = ownerid.Value == "" ? "" : ownerid.Value;
+                    drNew["owner_id"] = ownerid.Value;
                     drNew["created_at"] = HF_created_at.Value == "" ? objScreenReader.getHashKey() : HF_created_at.Value;
                     drNew["active"] = CB_Active.Checked;
                     drNew["email_id"] = TB_email_id.Text;
@@ -1225,7 +1225,7 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
                     drNew["user_id"] = ps_rowkey.Value;
                     drNew["role_id"] = DD_role_id.SelectedValue;
                     drNew["created_by"] = HF_created_by.Value == "" ? objScreenReader.getHashKey() : HF_created_by.Value;
-                    drNew["owner_id"] = ownerid.Value == "" ? "" : ownerid.Value;
+                    drNew["owner_id"] = ownerid.Value;
                     drNew["created_at"] = HF_created_at.Value == "" ? objScreenReader.getHashKey() : HF_created_at.Value;
                     dseTempInputInfo.Tables[strPageId].Rows.Add(drNew);
                 }
@@ -1456,14 +1456,14 @@ public class UserWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresS
     
     private void AddPageToolTip(DataRow drpage, ref Label lblHeader) {
         if (drpage != null) {
-            lblHeader.Text = lblHeader.Text + getTootipIcon(drpage);
+            lblHeader.Text = lblHeader.Text + getTooltipIcon(drpage);
             Literal litTooltip = new Literal();
             litTooltip.Text = getTooltipContent(drpage);
             td_Page_ToopTip.Controls.Add(litTooltip);
         }
     }
     
-    private string getTootipIcon(DataRow droPage) {
+    private string getTooltipIcon(DataRow droPage) {
         try {
             if (!droPage.Table.Columns.Contains("page_desc")) {
                 return "";

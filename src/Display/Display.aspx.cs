@@ -299,22 +299,22 @@ public class Default2 : System.Web.UI.Page
             dsValues = hdd.GetDataset("select * from sy_var");
             if (dsValues.Tables.Count > 0)
             {
-                foreach (DataRow drww in dsValues.Tables[0].Rows)
+                foreach (DataRow drVar in dsValues.Tables[0].Rows)
                 {
-                    switch (drww["sy_var_type"].ToString())
+                    switch (drVar["sy_var_type"].ToString())
                     {
                         case "DQ":
-                            strValue = hdd.GetColumnValue(ReplaceVariables(drww["sy_var_value"].ToString()));
-                            sysVar.Add("{!" + drww["sy_var_name"].ToString() + "}", strValue);
+                            strValue = hdd.GetColumnValue(ReplaceVariables(drVar["sy_var_value"].ToString()));
+                            sysVar.Add("{!" + drVar["sy_var_name"].ToString() + "}", strValue);
                             break;
                         case "CO":
-                            if (drww["sy_var_value"].ToString().Length > 0)
+                            if (drVar["sy_var_value"].ToString().Length > 0)
                             {
-                                sysVar.Add("{!" + drww["sy_var_name"].ToString() + "}", drww["sy_var_value"]);
+                                sysVar.Add("{!" + drVar["sy_var_name"].ToString() + "}", drVar["sy_var_value"]);
                             }
                             else
                             {
-                                sysVar.Add("{!" + drww["sy_var_name"].ToString() + "}", drww["sy_var_defaultvalue"]);
+                                sysVar.Add("{!" + drVar["sy_var_name"].ToString() + "}", drVar["sy_var_defaultvalue"]);
                             }
                             break;
                     }
@@ -1015,8 +1015,8 @@ public class Default2 : System.Web.UI.Page
             imgbtn.CausesValidation = false;
             imgbtn.ImageUrl = "images/mb_button_delete.gif";
 
-            DataTable dtComnt = dsePageInfo.Tables["Page"];
-            string tablename = dtComnt.Rows[0]["page_table_name"].ToString();
+            DataTable dtPage = dsePageInfo.Tables["Page"];
+            string tablename = dtPage.Rows[0]["page_table_name"].ToString();
             string strQuery = "select * from " + tablename + " where af_row_id = '" + Request.QueryString["PK"].Replace("'", "''") + "'";
             HDDatabase objHDDatabase = new HDDatabase();
             DataTable dtr = objHDDatabase.GetDataTable(strQuery);
